@@ -32,7 +32,7 @@ public class Menu_UIController : MonoBehaviour {
 			MenuPanel.SetActive (true);
 			LevelPanel.SetActive (false);	
 		}
-
+		StartCoroutine (load ());
 	}
 	
 	// Update is called once per frame
