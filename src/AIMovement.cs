@@ -119,6 +119,7 @@ public class AIMovement : MonoBehaviour
             anim.SetTrigger("IsDead");
             GameObject.Find("GameManager").GetComponent<GameManager>().totalEnemies--;
             GetComponent<bl_MiniMapItem>().DestroyItem(true);
+            Nav.Stop();
             isDead = true;
         }
     }
@@ -130,6 +131,8 @@ public class AIMovement : MonoBehaviour
         {
             anim.SetTrigger("IsDead");
             GameObject.Find("GameManager").GetComponent<GameManager>().totalEnemies--;
+            GetComponent<bl_MiniMapItem>().DestroyItem(true);
+            Nav.Stop();
             isDead = true;
         }
     }

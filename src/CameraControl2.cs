@@ -67,7 +67,7 @@ public class CameraControl2 : MonoBehaviour {
         // With speed 1 and a 10-unit path, fracJourney is 0.4 after 4 seconds. Lerp clamps at 1,
         // so the camera then rests on endMarker.
         float distCovered = (Time.time - startTime) * speed;
-        float fracJourney = distCovered / journeyLength;
+        float fracJourney = journeyLength > 0 ? distCovered / journeyLength : 1;
 
         transform.position = Vector3.Lerp(startMarker.position,endMarker.position, fracJourney);
     }

@@ -199,7 +199,6 @@ namespace UnityEngine
 
         object Call(string method) => GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(this, null);
 
-        // Runs a coroutine to its next yield; false once it has ended.
         static bool Step(Timer timer)
         {
             if (!timer.routine.MoveNext()) return false;

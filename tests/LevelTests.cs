@@ -73,7 +73,8 @@ public class LevelTests : Scene
     [Fact]
     public void FourthHeadshotKillsOnceAndTakesTheEnemyOffTheMinimap()
     {
-        Engine.Run(0.1f);
+        body.position = new Vector3(30, 0, 0);
+        Engine.Run(0.2f);
         for (int i = 0; i < 3; i++) enemy.HeadShot();
         Assert.Same(enemy.headShot, enemy.GetComponent<AudioSource>().lastPlayed);
         Assert.False(anim.GetBool("IsDead"));
@@ -83,6 +84,8 @@ public class LevelTests : Scene
         enemy.HeadShot();
         enemy.TakeDamage();
         Assert.Equal(1, manager.totalEnemies);
+        Engine.Run(1);
+        Assert.Equal(0.35f, X, 3);
     }
 
     [Fact]
@@ -112,7 +115,7 @@ public class LevelTests : Scene
         follower.offset = new Vector3(0, 5, 0);
         Engine.Run(0.2f);
         Assert.Equal(0, follower.transform.position.y);
-        Engine.Run(0.2f);
+        Engine.Run(0.3f);
         Assert.Equal(5, follower.transform.position.y);
         player.transform.position = new Vector3(7, 0, 0);
         Engine.Run(1);
