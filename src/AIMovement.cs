@@ -139,6 +139,6 @@ public class AIMovement : MonoBehaviour
 
     public void Shoot()
     {
-        GameObject bullet = Instantiate(BulletPrefab, BulletPosition.position, BulletPosition.transform.rotation);
+        Instantiate(BulletPrefab, BulletPosition.position, BulletPosition.transform.rotation);
     }
 }
